@@ -107,5 +107,92 @@ namespace ChineseStudy.Tests
 			CheckLessons("Teacher's words", "Greetings");
 			Assert.Equal(new[] { "nǐ hǎo", "zài jiàn", "lǎo shī", "xiè xie", "" }, StudyToEnd());
 		}
+
+		[Fact]
+		public void AutomaticStudyWithSound_MovesOnWhenEachClipEnds_ThenStopsOrLoops()
+		{
+			Choose("cboFreq", "0");
+			CheckLessons("Greetings");
+			Assert.Equal(new[] { "nǐ hǎo", "zài jiàn", "" }, StudyToEnd());
+			Assert.False(Get<Button>("btnStop").Enabled);
+
+			Get<CheckBox>("ckLoop").Checked = true;
+			shown.Clear();
+			Click("button2");
+			Until(() => Shown().Length >= 3);
+			Assert.Equal(new[] { "nǐ hǎo", "zài jiàn", "nǐ hǎo" }, new List<string>(Shown()).GetRange(0, 3));
+		}
+
+		[Fact]
+		public void AutomaticStudyWithoutSound_MovesOnByTheTimer_AllLessonsWhenNoneChecked()
+		{
+			Choose("cboFreq", "0");
+			Get<CheckBox>("ckPlaySound").Checked = false;
+			Assert.Equal(new[] { "nǐ hǎo", "zài jiàn", "yī", "èr", "sān", "lǎo shī", "xiè xie", "" }, StudyToEnd());
+		}
+
+		[Fact]
+		public void PauseHoldsTheRun_ResumeGoesOn_StopClears()
+		{
+			CheckLessons("Numbers");
+			// With sound the paused clip holds the run, and goes on when resumed.
+			Choose("cboFreq", "0");
+			Click("button2");
+			Click("btnPause");
+			Thread.Sleep(600);
+			Application.DoEvents();
+			Assert.Equal(new[] { "yī" }, Shown());
+			Click("btnResume");
+			Until(() => Text("lblPinYin") == "èr");
+			Click("btnStop");
+
+			// Without sound a tick that comes while paused is dropped, and Resume shows the next card.
+			Choose("cboFreq", ".25");
+			Get<CheckBox>("ckPlaySound").Checked = false;
+			shown.Clear();
+			Click("button2");
+			Click("btnPause");
+			Thread.Sleep(600);
+			Application.DoEvents();
+			Assert.Equal(new[] { "yī" }, Shown());
+			Click("btnResume");
+			Assert.Equal("èr", Text("lblPinYin"));
+
+			Click("btnStop");
+			Assert.True(Get<Button>("button2").Enabled);
+			Thread.Sleep(600);
+			Application.DoEvents();
+			Assert.Equal("", Text("lblPinYin"));
+			Assert.Equal("", Text("lblCharacters"));
+			Assert.Equal("", Text("lblEnglish"));
+		}
+
+		[Fact]
+		public void ManualStudy_StepsThroughTheCards_WrappingOnlyWithLoop()
+		{
+			CheckLessons("Numbers");
+			Choose("cboMode", "Manual");
+			Assert.False(Get<Button>("button2").Visible);
+			Assert.True(Get<Button>("btnPlay").Visible);
+
+			Click("btnFirst");
+			Assert.Equal("yī", Text("lblPinYin"));
+			Click("btnPrevious");
+			Assert.Equal("yī", Text("lblPinYin"));
+			Click("btnNext");
+			Assert.Equal("èr", Text("lblPinYin"));
+			Click("btnPlay");
+			Assert.Equal("èr", Text("lblPinYin"));
+			Click("btnLast");
+			Assert.Equal("sān", Text("lblPinYin"));
+			Click("btnNext");
+			Assert.Equal("sān", Text("lblPinYin"));
+
+			Get<CheckBox>("ckLoop").Checked = true;
+			Click("btnNext");
+			Assert.Equal("yī", Text("lblPinYin"));
+			Click("btnPrevious");
+			Assert.Equal("sān", Text("lblPinYin"));
+		}
 	}
 }
