@@ -706,6 +706,7 @@ namespace ChineseStudy
             this.tbVol.TabIndex = 3;
             this.tbVol.TickFrequency = 100;
             this.tbVol.TickStyle = System.Windows.Forms.TickStyle.None;
+            this.tbVol.Scroll += new System.EventHandler(this.trackBar1_Scroll);
             // 
             // label4
             // 
@@ -920,7 +921,7 @@ namespace ChineseStudy
 						audio.Open(sFile,true);
 						
 						// tbVol runs from -5000 to 0, the scale Audio.Volume uses, where 0 is full
-						// volume. It is read at each open, so a change applies from the next card.
+						// volume. It is read at each open; moving it sets the playing clip too.
 						audio.Volume = tbVol.Value;
 
 						// This is reached only if Open succeeds. If it throws, the index stays put

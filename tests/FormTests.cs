@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.DirectX.AudioVideoPlayback;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -193,6 +195,58 @@ namespace ChineseStudy.Tests
 			Assert.Equal("yī", Text("lblPinYin"));
 			Click("btnPrevious");
 			Assert.Equal("sān", Text("lblPinYin"));
+		}
+
+		[Fact]
+		public void Windows_ShowTheChosenFieldsAndCharacters_AndHideBoxesHideThem()
+		{
+			CheckLessons("Teacher's words");
+			Choose("cboMode", "Manual");
+			Choose("cboWin1", "English");
+			Choose("cboWin3", "PinYin");
+			Choose("cboCharacters", "Simplified");
+			Click("btnFirst");
+			Assert.Equal("teacher", Text("lblPinYin"));
+			Assert.Equal("老师", Text("lblCharacters"));
+			Assert.Equal("lǎo shī", Text("lblEnglish"));
+			Choose("cboCharacters", "Traditional");
+			Click("btnNext");
+			Assert.Equal("謝謝", Text("lblCharacters"));
+
+			foreach (string[] pair in new[] { new[] { "ckHidePinYin", "lblPinYin" }, new[] { "ckCharacters", "lblCharacters" }, new[] { "ckHideEnglish", "lblEnglish" } })
+			{
+				Get<CheckBox>(pair[0]).Checked = true;
+				Assert.False(Get<Label>(pair[1]).Visible);
+				Get<CheckBox>(pair[0]).Checked = false;
+				Assert.True(Get<Label>(pair[1]).Visible);
+			}
+		}
+
+		[Fact]
+		public void LoopFrequencySetsTheTimeBetweenCards_VolumeSetsThePlayers()
+		{
+			Choose("cboFreq", "1");
+			Get<CheckBox>("ckPlaySound").Checked = false;
+			Click("button2");
+			Thread.Sleep(500);
+			Application.DoEvents();
+			Assert.Equal(new[] { "nǐ hǎo" }, Shown());
+			Until(() => Shown().Length == 2);
+
+			// The user's move of the slider raises its Scroll event.
+			TrackBar tbVol = Get<TrackBar>("tbVol");
+			tbVol.Value = -1200;
+			typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tbVol, new object[] { EventArgs.Empty });
+			foreach (string player in new[] { "audio", "audio2" })
+				Assert.Equal(-1200, ((Audio)typeof(Form1).GetField(player, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Volume);
+		}
+
+		[Fact]
+		public void FileClose_ClosesTheWindow()
+		{
+			form.Menu.MenuItems[0].MenuItems[0].PerformClick();
+			Application.DoEvents();
+			Assert.True(form.IsDisposed);
 		}
 	}
 }
