@@ -87,6 +87,23 @@ namespace ChineseStudy.Tests
 			Assert.True(done(), "timed out");
 		}
 
+		static void Idle(int milliseconds)
+		{
+			Thread.Sleep(milliseconds);
+			Application.DoEvents();
+		}
+
+		/// <summary>Starts a run and pauses it at once: the first card stays while paused.</summary>
+		void StudyAndPause()
+		{
+			lock (shown)
+				shown.Clear();
+			Click("button2");
+			Click("btnPause");
+			Idle(600);
+			Assert.Equal(new[] { "yī" }, Shown());
+		}
+
 		/// <summary>Studies until the run has ended by itself and Study is enabled again.</summary>
 		string[] StudyToEnd()
 		{
@@ -119,7 +136,8 @@ namespace ChineseStudy.Tests
 			Assert.False(Get<Button>("btnStop").Enabled);
 
 			Get<CheckBox>("ckLoop").Checked = true;
-			shown.Clear();
+			lock (shown)
+				shown.Clear();
 			Click("button2");
 			Until(() => Shown().Length >= 3);
 			Assert.Equal(new[] { "nǐ hǎo", "zài jiàn", "nǐ hǎo" }, new List<string>(Shown()).GetRange(0, 3));
@@ -139,11 +157,7 @@ namespace ChineseStudy.Tests
 			CheckLessons("Numbers");
 			// With sound the paused clip holds the run, and goes on when resumed.
 			Choose("cboFreq", "0");
-			Click("button2");
-			Click("btnPause");
-			Thread.Sleep(600);
-			Application.DoEvents();
-			Assert.Equal(new[] { "yī" }, Shown());
+			StudyAndPause();
 			Click("btnResume");
 			Until(() => Text("lblPinYin") == "èr");
 			Click("btnStop");
@@ -151,19 +165,13 @@ namespace ChineseStudy.Tests
 			// Without sound a tick that comes while paused is dropped, and Resume shows the next card.
 			Choose("cboFreq", ".25");
 			Get<CheckBox>("ckPlaySound").Checked = false;
-			shown.Clear();
-			Click("button2");
-			Click("btnPause");
-			Thread.Sleep(600);
-			Application.DoEvents();
-			Assert.Equal(new[] { "yī" }, Shown());
+			StudyAndPause();
 			Click("btnResume");
 			Assert.Equal("èr", Text("lblPinYin"));
 
 			Click("btnStop");
 			Assert.True(Get<Button>("button2").Enabled);
-			Thread.Sleep(600);
-			Application.DoEvents();
+			Idle(600);
 			Assert.Equal("", Text("lblPinYin"));
 			Assert.Equal("", Text("lblCharacters"));
 			Assert.Equal("", Text("lblEnglish"));
@@ -228,8 +236,7 @@ namespace ChineseStudy.Tests
 			Choose("cboFreq", "1");
 			Get<CheckBox>("ckPlaySound").Checked = false;
 			Click("button2");
-			Thread.Sleep(500);
-			Application.DoEvents();
+			Idle(500);
 			Assert.Equal(new[] { "nǐ hǎo" }, Shown());
 			Until(() => Shown().Length == 2);
 
