@@ -4,7 +4,7 @@
 // database on this machine, which stubs/start-db.sh loads.
 using System;
 using System.Collections.Generic;
-using System.Data;
+using System.Data.Common;
 using MySqlConnector;
 
 namespace System.Data.OleDb
@@ -15,18 +15,12 @@ namespace System.Data.OleDb
 
 		public OleDbConnection(string connectionString)
 		{
-			string database = "";
-			foreach (string part in connectionString.Split(';'))
-			{
-				string[] pair = part.Split(new char[] {'='}, 2);
-				if (pair.Length == 2 && pair[0].Trim().Equals("Data Source", StringComparison.OrdinalIgnoreCase))
-				{
-					string file = pair[1].Trim();
-					file = file.Substring(file.LastIndexOfAny(new char[] {'\\', '/'}) + 1);
-					int dot = file.LastIndexOf('.');
-					database = dot < 0 ? file : file.Substring(0, dot);
-				}
-			}
+			DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
+			builder.ConnectionString = connectionString;
+			string file = (string)builder["Data Source"];
+			file = file.Substring(file.LastIndexOfAny(new char[] {'\\', '/'}) + 1);
+			int dot = file.LastIndexOf('.');
+			string database = dot < 0 ? file : file.Substring(0, dot);
 			Connection = new MySqlConnection("Server=localhost;User ID=chinesestudy;Password=chinesestudy;Database=" + database);
 		}
 
