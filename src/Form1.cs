@@ -841,6 +841,8 @@ namespace ChineseStudy
 					
 			tmr.Elapsed +=new ElapsedEventHandler(tmr_Elapsed);
 			tmr.AutoReset = false;
+			// Ticks run on the window's thread, in turn with the buttons' handlers.
+			tmr.SynchronizingObject = this;
 
 			// attach handler for Ending event
 			audio.Ending += new EventHandler(audio_Ending);
@@ -1211,7 +1213,7 @@ namespace ChineseStudy
 
 		private void cboFreq_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			double dblLength = Convert.ToDouble(this.cboFreq.SelectedItem.ToString());
+			double dblLength = Convert.ToDouble(this.cboFreq.SelectedItem.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 			double dblTicks;
 
 			// Timer.Interval must be greater than zero, so the "0" choice becomes 1 ms. Other

@@ -19,6 +19,7 @@ namespace ChineseStudy.Tests
 	{
 		readonly Form1 form;
 		readonly List<string> shown = new List<string>();
+		bool shownOffTheWindowsThread;
 
 		public FormTests()
 		{
@@ -31,6 +32,7 @@ namespace ChineseStudy.Tests
 			{
 				lock (shown)
 					shown.Add(((Label)sender).Text);
+				shownOffTheWindowsThread |= ((Label)sender).InvokeRequired;
 			};
 		}
 
@@ -149,6 +151,7 @@ namespace ChineseStudy.Tests
 			Choose("cboFreq", "0");
 			Get<CheckBox>("ckPlaySound").Checked = false;
 			Assert.Equal(new[] { "nǐ hǎo", "zài jiàn", "yī", "èr", "sān", "lǎo shī", "xiè xie", "" }, StudyToEnd());
+			Assert.False(shownOffTheWindowsThread);
 		}
 
 		[Fact]
@@ -246,6 +249,19 @@ namespace ChineseStudy.Tests
 			typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tbVol, new object[] { EventArgs.Empty });
 			foreach (string player in new[] { "audio", "audio2" })
 				Assert.Equal(-1200, ((Audio)typeof(Form1).GetField(player, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Volume);
+
+			// The choices are written with a point, whatever the user's decimal separator.
+			System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				Choose("cboFreq", ".25");
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+			Assert.Equal(250.0, ((System.Timers.Timer)typeof(Form1).GetField("tmr", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Interval);
 		}
 
 		[Fact]
