@@ -926,14 +926,15 @@ namespace ChineseStudy
 						// volume. It is read at each open; moving it sets the playing clip too.
 						audio.Volume = tbVol.Value;
 
-						// This is reached only if Open succeeds. If it throws, the index stays put
-						// and no Ending event restarts the timer.
+						// This is reached only if Open succeeds. If it throws, the card is shown
+						// without sound and the timer moves the run on.
 						iDSIndex++;
 
 					}
 					catch(Exception)
 					{
-					
+						iDSIndex++;
+						tmr.Start();
 					}
 				}
 			}
