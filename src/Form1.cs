@@ -977,8 +977,8 @@ namespace ChineseStudy
 			}
 			catch(Exception)
 			{}
-			// While this is set, a tick that arrives shows nothing and does not restart the timer,
-			// so Resume has to show the next card itself.
+			// A pending tick is cancelled, so Resume has to show the next card itself.
+			tmr.Stop();
 			bPause = true;
 
 		}
@@ -1021,8 +1021,9 @@ namespace ChineseStudy
 			this.btnPause.Enabled = false;
 			this.btnResume.Enabled = false;
 			this.btnStop.Enabled = false;
-			// A value of -1 makes any pending tick and a later Resume do nothing.
+			// A value of -1 makes a later Resume do nothing; a pending tick is cancelled.
 			iDSIndex = -1;
+			tmr.Stop();
 
 			try
 			{
