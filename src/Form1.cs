@@ -41,8 +41,8 @@ namespace ChineseStudy
 		bool bPause = false;
 
 		private System.Windows.Forms.MainMenu mainMenu1;
-		private System.Windows.Forms.MenuItem menuItem4;
-		private System.Windows.Forms.Button button2;
+		private System.Windows.Forms.MenuItem miClose;
+		private System.Windows.Forms.Button btnStudy;
 		private System.Windows.Forms.Label lblPinYin;
 		private System.Windows.Forms.Label lblEnglish;
 		private System.Windows.Forms.Label lblCharacters;
@@ -58,7 +58,7 @@ namespace ChineseStudy
 		private System.Windows.Forms.GroupBox groupBox2;
 		private System.Windows.Forms.GroupBox groupBox3;
 		private System.Windows.Forms.CheckBox ckHidePinYin;
-		private System.Windows.Forms.CheckBox ckCharacters;
+		private System.Windows.Forms.CheckBox ckHideCharacters;
 		private System.Windows.Forms.CheckBox ckHideEnglish;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.CheckBox ckPlaySound;
@@ -74,7 +74,7 @@ namespace ChineseStudy
 		private System.Windows.Forms.Button btnColor3;
 		private System.Windows.Forms.Label label8;
 		private System.Windows.Forms.Label label9;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button btnBackground;
 		private System.Windows.Forms.TabControl tbMain1;
 		private System.Windows.Forms.Label label10;
 		private System.Windows.Forms.Label label11;
@@ -134,10 +134,10 @@ namespace ChineseStudy
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(Form1));
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.miFile = new System.Windows.Forms.MenuItem();
-            this.menuItem4 = new System.Windows.Forms.MenuItem();
+            this.miClose = new System.Windows.Forms.MenuItem();
             this.miHelp = new System.Windows.Forms.MenuItem();
             this.miAbout = new System.Windows.Forms.MenuItem();
-            this.button2 = new System.Windows.Forms.Button();
+            this.btnStudy = new System.Windows.Forms.Button();
             this.lblPinYin = new System.Windows.Forms.Label();
             this.lblEnglish = new System.Windows.Forms.Label();
             this.lblCharacters = new System.Windows.Forms.Label();
@@ -153,7 +153,7 @@ namespace ChineseStudy
             this.btnPause = new System.Windows.Forms.Button();
             this.btnStop = new System.Windows.Forms.Button();
             this.ckHideEnglish = new System.Windows.Forms.CheckBox();
-            this.ckCharacters = new System.Windows.Forms.CheckBox();
+            this.ckHideCharacters = new System.Windows.Forms.CheckBox();
             this.ckHidePinYin = new System.Windows.Forms.CheckBox();
             this.tbLessons = new System.Windows.Forms.TabPage();
             this.lbLessons = new System.Windows.Forms.CheckedListBox();
@@ -166,7 +166,7 @@ namespace ChineseStudy
             this.cboWin1 = new System.Windows.Forms.ComboBox();
             this.cboWin2 = new System.Windows.Forms.ComboBox();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnBackground = new System.Windows.Forms.Button();
             this.label9 = new System.Windows.Forms.Label();
             this.label8 = new System.Windows.Forms.Label();
             this.btnColor3 = new System.Windows.Forms.Button();
@@ -211,14 +211,14 @@ namespace ChineseStudy
             // 
             this.miFile.Index = 0;
             this.miFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem4});
+            this.miClose});
             this.miFile.Text = "File";
             // 
-            // menuItem4
+            // miClose
             // 
-            this.menuItem4.Index = 0;
-            this.menuItem4.Text = "&Close";
-            this.menuItem4.Click += new System.EventHandler(this.menuItem4_Click);
+            this.miClose.Index = 0;
+            this.miClose.Text = "&Close";
+            this.miClose.Click += new System.EventHandler(this.miClose_Click);
             // 
             // miHelp
             // 
@@ -232,17 +232,17 @@ namespace ChineseStudy
             // 
             this.miAbout.Index = 0;
             this.miAbout.Text = "&About";
-            this.miAbout.Click += new System.EventHandler(this.menuItem6_Click);
+            this.miAbout.Click += new System.EventHandler(this.miAbout_Click);
             // 
-            // button2
+            // btnStudy
             // 
-            this.button2.BackColor = System.Drawing.SystemColors.Control;
-            this.button2.Location = new System.Drawing.Point(16, 24);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(56, 24);
-            this.button2.TabIndex = 1;
-            this.button2.Text = "Study";
-            this.button2.Click += new System.EventHandler(this.button2_Click_1);
+            this.btnStudy.BackColor = System.Drawing.SystemColors.Control;
+            this.btnStudy.Location = new System.Drawing.Point(16, 24);
+            this.btnStudy.Name = "btnStudy";
+            this.btnStudy.Size = new System.Drawing.Size(56, 24);
+            this.btnStudy.TabIndex = 1;
+            this.btnStudy.Text = "Study";
+            this.btnStudy.Click += new System.EventHandler(this.btnStudy_Click);
             // 
             // lblPinYin
             // 
@@ -303,12 +303,12 @@ namespace ChineseStudy
             this.tbMain.Controls.Add(this.btnPause);
             this.tbMain.Controls.Add(this.btnStop);
             this.tbMain.Controls.Add(this.ckHideEnglish);
-            this.tbMain.Controls.Add(this.ckCharacters);
+            this.tbMain.Controls.Add(this.ckHideCharacters);
             this.tbMain.Controls.Add(this.ckHidePinYin);
             this.tbMain.Controls.Add(this.lblEnglish);
             this.tbMain.Controls.Add(this.lblCharacters);
             this.tbMain.Controls.Add(this.lblPinYin);
-            this.tbMain.Controls.Add(this.button2);
+            this.tbMain.Controls.Add(this.btnStudy);
             this.tbMain.Location = new System.Drawing.Point(4, 22);
             this.tbMain.Name = "tbMain";
             this.tbMain.Size = new System.Drawing.Size(728, 478);
@@ -404,14 +404,14 @@ namespace ChineseStudy
             this.ckHideEnglish.Text = "Hide";
             this.ckHideEnglish.CheckedChanged += new System.EventHandler(this.ckHideEnglish_CheckedChanged);
             // 
-            // ckCharacters
+            // ckHideCharacters
             // 
-            this.ckCharacters.Location = new System.Drawing.Point(344, 56);
-            this.ckCharacters.Name = "ckCharacters";
-            this.ckCharacters.Size = new System.Drawing.Size(56, 24);
-            this.ckCharacters.TabIndex = 11;
-            this.ckCharacters.Text = "Hide";
-            this.ckCharacters.CheckedChanged += new System.EventHandler(this.ckCharacters_CheckedChanged);
+            this.ckHideCharacters.Location = new System.Drawing.Point(344, 56);
+            this.ckHideCharacters.Name = "ckHideCharacters";
+            this.ckHideCharacters.Size = new System.Drawing.Size(56, 24);
+            this.ckHideCharacters.TabIndex = 11;
+            this.ckHideCharacters.Text = "Hide";
+            this.ckHideCharacters.CheckedChanged += new System.EventHandler(this.ckHideCharacters_CheckedChanged);
             // 
             // ckHidePinYin
             // 
@@ -503,7 +503,7 @@ namespace ChineseStudy
             this.cboWin3.Name = "cboWin3";
             this.cboWin3.Size = new System.Drawing.Size(80, 21);
             this.cboWin3.TabIndex = 2;
-            this.cboWin3.SelectedIndexChanged += new System.EventHandler(this.comboBox3_SelectedIndexChanged);
+            this.cboWin3.SelectedIndexChanged += new System.EventHandler(this.cboWin3_SelectedIndexChanged);
             // 
             // cboWin1
             // 
@@ -516,7 +516,7 @@ namespace ChineseStudy
             this.cboWin1.Name = "cboWin1";
             this.cboWin1.Size = new System.Drawing.Size(80, 21);
             this.cboWin1.TabIndex = 0;
-            this.cboWin1.SelectedIndexChanged += new System.EventHandler(this.comboBox2_SelectedIndexChanged);
+            this.cboWin1.SelectedIndexChanged += new System.EventHandler(this.cboWin1_SelectedIndexChanged);
             // 
             // cboWin2
             // 
@@ -529,11 +529,11 @@ namespace ChineseStudy
             this.cboWin2.Name = "cboWin2";
             this.cboWin2.Size = new System.Drawing.Size(80, 21);
             this.cboWin2.TabIndex = 1;
-            this.cboWin2.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+            this.cboWin2.SelectedIndexChanged += new System.EventHandler(this.cboWin2_SelectedIndexChanged);
             // 
             // groupBox2
             // 
-            this.groupBox2.Controls.Add(this.button1);
+            this.groupBox2.Controls.Add(this.btnBackground);
             this.groupBox2.Controls.Add(this.label9);
             this.groupBox2.Controls.Add(this.label8);
             this.groupBox2.Controls.Add(this.btnColor3);
@@ -551,14 +551,14 @@ namespace ChineseStudy
             this.groupBox2.TabStop = false;
             this.groupBox2.Text = "Appearance";
             // 
-            // button1
+            // btnBackground
             // 
-            this.button1.Location = new System.Drawing.Point(96, 80);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(80, 23);
-            this.button1.TabIndex = 6;
-            this.button1.Text = "Background";
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
+            this.btnBackground.Location = new System.Drawing.Point(96, 80);
+            this.btnBackground.Name = "btnBackground";
+            this.btnBackground.Size = new System.Drawing.Size(80, 23);
+            this.btnBackground.TabIndex = 6;
+            this.btnBackground.Text = "Background";
+            this.btnBackground.Click += new System.EventHandler(this.btnBackground_Click);
             // 
             // label9
             // 
@@ -601,7 +601,7 @@ namespace ChineseStudy
             this.btnColor1.Size = new System.Drawing.Size(64, 24);
             this.btnColor1.TabIndex = 3;
             this.btnColor1.Text = "Window 1";
-            this.btnColor1.Click += new System.EventHandler(this.button1_Click);
+            this.btnColor1.Click += new System.EventHandler(this.btnColor1_Click);
             // 
             // label7
             // 
@@ -670,7 +670,7 @@ namespace ChineseStudy
             this.cboMode.Name = "cboMode";
             this.cboMode.Size = new System.Drawing.Size(80, 21);
             this.cboMode.TabIndex = 28;
-            this.cboMode.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged_1);
+            this.cboMode.SelectedIndexChanged += new System.EventHandler(this.cboMode_SelectedIndexChanged);
             // 
             // label5
             // 
@@ -706,7 +706,7 @@ namespace ChineseStudy
             this.tbVol.TabIndex = 3;
             this.tbVol.TickFrequency = 100;
             this.tbVol.TickStyle = System.Windows.Forms.TickStyle.None;
-            this.tbVol.Scroll += new System.EventHandler(this.trackBar1_Scroll);
+            this.tbVol.Scroll += new System.EventHandler(this.tbVol_Scroll);
             // 
             // label4
             // 
@@ -963,7 +963,7 @@ namespace ChineseStudy
 				}
 				else
 					if (ckLoop.Checked)
-					this.button2_Click_1(null, null);
+					this.btnStudy_Click(null, null);
 			}
 		}
 
@@ -1010,14 +1010,14 @@ namespace ChineseStudy
 							RotateThroughCharactersNoSound();
 					}
 					else if (ckLoop.Checked)
-						this.button2_Click_1(null, null);
+						this.btnStudy_Click(null, null);
 				}
 			}
 		}
 
 		private void btnStop_Click(object sender, System.EventArgs e)
 		{
-			button2.Enabled = true;
+			btnStudy.Enabled = true;
 			this.btnPause.Enabled = false;
 			this.btnResume.Enabled = false;
 			this.btnStop.Enabled = false;
@@ -1039,9 +1039,9 @@ namespace ChineseStudy
 			
 		}
 
-		private void button2_Click_1(object sender, System.EventArgs e)
+		private void btnStudy_Click(object sender, System.EventArgs e)
 		{
-			button2.Enabled = false;
+			btnStudy.Enabled = false;
 			this.btnResume.Enabled = false;
 			this.btnStop.Enabled = true;
 			this.btnPause.Enabled = true;
@@ -1079,7 +1079,7 @@ namespace ChineseStudy
 
 		}	
 
-		private void trackBar1_Scroll(object sender, System.EventArgs e)
+		private void tbVol_Scroll(object sender, System.EventArgs e)
 		{
 			audio.Volume = tbVol.Value;
 
@@ -1201,7 +1201,7 @@ namespace ChineseStudy
 			this.lblPinYin.Visible = !this.lblPinYin.Visible;
 		}
 
-		private void ckCharacters_CheckedChanged(object sender, System.EventArgs e)
+		private void ckHideCharacters_CheckedChanged(object sender, System.EventArgs e)
 		{
 			this.lblCharacters.Visible = !this.lblCharacters.Visible;
 		}
@@ -1259,7 +1259,7 @@ namespace ChineseStudy
 				lblEnglish.Font = fontDialog1.Font;
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void btnColor1_Click(object sender, System.EventArgs e)
 		{
 			colorDialog1.Color = lblPinYin.ForeColor;
 			DialogResult dr = colorDialog1.ShowDialog();
@@ -1292,7 +1292,7 @@ namespace ChineseStudy
 			}
 		}
 
-		private void button1_Click_1(object sender, System.EventArgs e)
+		private void btnBackground_Click(object sender, System.EventArgs e)
 		{
 			colorDialog1.Color = tbMain.BackColor;
 			DialogResult dr = colorDialog1.ShowDialog();
@@ -1310,7 +1310,7 @@ namespace ChineseStudy
 		/// The same field may fill more than one window. The change appears from the next card
 		/// shown.
 		/// </summary>
-		private void comboBox2_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void cboWin1_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			String sSelection = cboWin1.SelectedItem.ToString();
 			switch (sSelection)
@@ -1327,7 +1327,7 @@ namespace ChineseStudy
 			}
 		}
 
-		private void comboBox1_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void cboWin2_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			String sSelection = cboWin2.SelectedItem.ToString();
 			switch (sSelection)
@@ -1345,7 +1345,7 @@ namespace ChineseStudy
 		
 		}
 
-		private void comboBox3_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void cboWin3_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			String sSelection = cboWin3.SelectedItem.ToString();
 			switch (sSelection)
@@ -1374,13 +1374,13 @@ namespace ChineseStudy
 
 		}
 
-		private void comboBox1_SelectedIndexChanged_1(object sender, System.EventArgs e)
+		private void cboMode_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			// Only in manual mode does this tie the Repeat button's visibility to Play sound.
 			this.ckPlaySound_CheckedChanged(null, EventArgs.Empty);
 			if (this.cboMode.SelectedIndex == 0)
 			{
-				this.button2.Visible = true;
+				this.btnStudy.Visible = true;
 				this.btnPause.Visible = true;
 				this.btnResume.Visible = true;
 				this.btnStop.Visible = true;
@@ -1398,7 +1398,7 @@ namespace ChineseStudy
 			}
 			else
 			{
-				this.button2.Visible = false;
+				this.btnStudy.Visible = false;
 				this.btnPause.Visible = false;
 				this.btnResume.Visible = false;
 				this.btnStop.Visible = false;
@@ -1437,12 +1437,12 @@ namespace ChineseStudy
 			}
 		}
 
-		private void menuItem6_Click(object sender, System.EventArgs e)
+		private void miAbout_Click(object sender, System.EventArgs e)
 		{
 			MessageBox.Show("Version 1.51 © Sample Author", "Chinese Study Helper");
 		}		
 
-		private void menuItem4_Click(object sender, System.EventArgs e)
+		private void miClose_Click(object sender, System.EventArgs e)
 		{
 			Close();
 		}

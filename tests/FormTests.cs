@@ -100,7 +100,7 @@ namespace ChineseStudy.Tests
 		{
 			lock (shown)
 				shown.Clear();
-			Click("button2");
+			Click("btnStudy");
 			Click("btnPause");
 			Idle(600);
 			Assert.Equal(new[] { "yī" }, Shown());
@@ -109,8 +109,8 @@ namespace ChineseStudy.Tests
 		/// <summary>Studies until the run has ended by itself and Study is enabled again.</summary>
 		string[] StudyToEnd()
 		{
-			Click("button2");
-			Until(() => Get<Button>("button2").Enabled);
+			Click("btnStudy");
+			Until(() => Get<Button>("btnStudy").Enabled);
 			return Shown();
 		}
 
@@ -140,7 +140,7 @@ namespace ChineseStudy.Tests
 			Get<CheckBox>("ckLoop").Checked = true;
 			lock (shown)
 				shown.Clear();
-			Click("button2");
+			Click("btnStudy");
 			Until(() => Shown().Length >= 3);
 			Assert.Equal(new[] { "nǐ hǎo", "zài jiàn", "nǐ hǎo" }, new List<string>(Shown()).GetRange(0, 3));
 		}
@@ -173,7 +173,7 @@ namespace ChineseStudy.Tests
 			Assert.Equal("èr", Text("lblPinYin"));
 
 			Click("btnStop");
-			Assert.True(Get<Button>("button2").Enabled);
+			Assert.True(Get<Button>("btnStudy").Enabled);
 			Idle(600);
 			Assert.Equal("", Text("lblPinYin"));
 			Assert.Equal("", Text("lblCharacters"));
@@ -185,7 +185,7 @@ namespace ChineseStudy.Tests
 		{
 			CheckLessons("Numbers");
 			Choose("cboMode", "Manual");
-			Assert.False(Get<Button>("button2").Visible);
+			Assert.False(Get<Button>("btnStudy").Visible);
 			Assert.True(Get<Button>("btnPlay").Visible);
 
 			Click("btnFirst");
@@ -224,7 +224,7 @@ namespace ChineseStudy.Tests
 			Click("btnNext");
 			Assert.Equal("謝謝", Text("lblCharacters"));
 
-			foreach (string[] pair in new[] { new[] { "ckHidePinYin", "lblPinYin" }, new[] { "ckCharacters", "lblCharacters" }, new[] { "ckHideEnglish", "lblEnglish" } })
+			foreach (string[] pair in new[] { new[] { "ckHidePinYin", "lblPinYin" }, new[] { "ckHideCharacters", "lblCharacters" }, new[] { "ckHideEnglish", "lblEnglish" } })
 			{
 				Get<CheckBox>(pair[0]).Checked = true;
 				Assert.False(Get<Label>(pair[1]).Visible);
@@ -238,7 +238,7 @@ namespace ChineseStudy.Tests
 		{
 			Choose("cboFreq", "1");
 			Get<CheckBox>("ckPlaySound").Checked = false;
-			Click("button2");
+			Click("btnStudy");
 			Idle(500);
 			Assert.Equal(new[] { "nǐ hǎo" }, Shown());
 			Until(() => Shown().Length == 2);
