@@ -851,7 +851,7 @@ namespace ChineseStudy
 			cboFreq.SelectedIndex = 6;
 			this.cboCharacters.SelectedIndex = 0;
 
-			 sConString = "PROVIDER=Microsoft.Jet.OLEDB.4.0;Data Source=" + System.Configuration.ConfigurationSettings.AppSettings["RootPAth"] + "Data\\Chinese.mdb";
+			 sConString = "PROVIDER=Microsoft.Jet.OLEDB.4.0;Data Source=" + System.Configuration.ConfigurationSettings.AppSettings["RootPath"] + "Data\\Chinese.mdb";
 			// load lessons
 			DataSet ds = (DataSet)SqlHelper.ExecuteDataset(sConString,System.Data.CommandType.Text,"SELECT  DISTINCT Lessons.Lesson, Lessons.LessonID FROM Characters INNER JOIN Lessons on Characters.LessonID = Lessons.LessonID ORDER BY Lessons.LessonID");
 
