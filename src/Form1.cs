@@ -853,7 +853,7 @@ namespace ChineseStudy
 
 			 sConString = "PROVIDER=Microsoft.Jet.OLEDB.4.0;Data Source=" + System.Configuration.ConfigurationSettings.AppSettings["RootPath"] + "Data\\Chinese.mdb";
 			// load lessons
-			DataSet ds = (DataSet)SqlHelper.ExecuteDataset(sConString,System.Data.CommandType.Text,"SELECT  DISTINCT Lessons.Lesson, Lessons.LessonID FROM Characters INNER JOIN Lessons on Characters.LessonID = Lessons.LessonID ORDER BY Lessons.LessonID");
+			DataSet ds = SqlHelper.ExecuteDataset(sConString,System.Data.CommandType.Text,"SELECT  DISTINCT Lessons.Lesson, Lessons.LessonID FROM Characters INNER JOIN Lessons on Characters.LessonID = Lessons.LessonID ORDER BY Lessons.LessonID");
 
 			for(int i = 0; i < ds.Tables[0].Rows.Count; i++)
 			{
@@ -869,7 +869,7 @@ namespace ChineseStudy
 			// advance.
 			if (dsCharacters.Tables[0].Rows.Count > 0)
 			{
-				DataRow drNext = (DataRow)dsCharacters.Tables[0].Rows[iDSIndex];
+				DataRow drNext = dsCharacters.Tables[0].Rows[iDSIndex];
 			
 				StudySet s = new StudySet();
 				s.Character = drNext[sCharacterType].ToString();
@@ -880,9 +880,9 @@ namespace ChineseStudy
 				sLabels[1] = s.Character;			
 				sLabels[2] = s.English;
 			
-				this.lblPinYin.Text = (string)sLabels[iLabels[0]];
-				this.lblCharacters.Text = (string)sLabels[iLabels[1]];
-				this.lblEnglish.Text = (string)sLabels[iLabels[2]];
+				this.lblPinYin.Text = sLabels[iLabels[0]];
+				this.lblCharacters.Text = sLabels[iLabels[1]];
+				this.lblEnglish.Text = sLabels[iLabels[2]];
 				// Without sound, the timer is started here directly instead of from audio Ending.
 				// The index moves past the row just shown.
 				if (iDSIndex != -1)
@@ -897,7 +897,7 @@ namespace ChineseStudy
 		{
 			if (dsCharacters.Tables[0].Rows.Count > 0)
 			{
-				DataRow drNext = (DataRow)dsCharacters.Tables[0].Rows[iDSIndex];
+				DataRow drNext = dsCharacters.Tables[0].Rows[iDSIndex];
 			
 				StudySet s = new StudySet();
 				s.Character = drNext[sCharacterType].ToString();
@@ -909,9 +909,9 @@ namespace ChineseStudy
 				sLabels[1] = s.Character;			
 				sLabels[2] = s.English;
 			
-				this.lblPinYin.Text = (string)sLabels[iLabels[0]];
-				this.lblCharacters.Text = (string)sLabels[iLabels[1]];
-				this.lblEnglish.Text = (string)sLabels[iLabels[2]];
+				this.lblPinYin.Text = sLabels[iLabels[0]];
+				this.lblCharacters.Text = sLabels[iLabels[1]];
+				this.lblEnglish.Text = sLabels[iLabels[2]];
 
 				if (iDSIndex != -1)
 				{
@@ -1069,7 +1069,7 @@ namespace ChineseStudy
 			// Cards come lesson by lesson, then by their Order within the lesson.
 			sQuery += " ORDER BY Characters.LessonID, Characters.Order";
 
-			dsCharacters = (DataSet)SqlHelper.ExecuteDataset(sConString, System.Data.CommandType.Text, sQuery, (OleDbParameter[])alParams.ToArray(typeof(OleDbParameter)));
+			dsCharacters = SqlHelper.ExecuteDataset(sConString, System.Data.CommandType.Text, sQuery, (OleDbParameter[])alParams.ToArray(typeof(OleDbParameter)));
 
 			if (ckPlaySound.Checked)
 				RotateThroughCharacters();
@@ -1108,7 +1108,7 @@ namespace ChineseStudy
 				sQuery = sQuery + " WHERE " + LessonQuery;
 			sQuery += " ORDER BY Characters.LessonID, Characters.Order";
 
-			dsCharacters = (DataSet)SqlHelper.ExecuteDataset(sConString, System.Data.CommandType.Text, sQuery, (OleDbParameter[])alParams.ToArray(typeof(OleDbParameter)));
+			dsCharacters = SqlHelper.ExecuteDataset(sConString, System.Data.CommandType.Text, sQuery, (OleDbParameter[])alParams.ToArray(typeof(OleDbParameter)));
 			RotateTheCharacters();
 		}
 
@@ -1160,7 +1160,7 @@ namespace ChineseStudy
 		public void RotateTheCharacters()
 		{
 
-			DataRow drNext = (DataRow)dsCharacters.Tables[0].Rows[iDSIndex];
+			DataRow drNext = dsCharacters.Tables[0].Rows[iDSIndex];
 			
 
 			StudySet s = new StudySet();
@@ -1173,9 +1173,9 @@ namespace ChineseStudy
 			sLabels[1] = s.Character;			
 			sLabels[2] = s.English;
 			
-			this.lblPinYin.Text = (string)sLabels[iLabels[0]];
-			this.lblCharacters.Text = (string)sLabels[iLabels[1]];
-			this.lblEnglish.Text = (string)sLabels[iLabels[2]];
+			this.lblPinYin.Text = sLabels[iLabels[0]];
+			this.lblCharacters.Text = sLabels[iLabels[1]];
+			this.lblEnglish.Text = sLabels[iLabels[2]];
 
 			if (ckPlaySound.Checked)
 			{
@@ -1433,7 +1433,7 @@ namespace ChineseStudy
 					sQuery = sQuery + " WHERE " + LessonQuery;
 				sQuery += " ORDER BY Characters.LessonID, Characters.Order";
 
-				dsCharacters = (DataSet)SqlHelper.ExecuteDataset(sConString, System.Data.CommandType.Text, sQuery, (OleDbParameter[])alParams.ToArray(typeof(OleDbParameter)));
+				dsCharacters = SqlHelper.ExecuteDataset(sConString, System.Data.CommandType.Text, sQuery, (OleDbParameter[])alParams.ToArray(typeof(OleDbParameter)));
 			}
 		}
 
